@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class Exit : MonoBehaviour
+{
+	public int btnType;
+
+	private bool detected;
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		if (Input.touchCount == 1)
+		{
+			Vector3 vector = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+			Vector2 mousePos = new Vector2(vector.x, vector.y);
+			if (Input.GetTouch(0).phase == TouchPhase.Began && !detected)
+			{
+				if (collider2D == Physics2D.OverlapPoint(mousePos) && btnType == 1)
+				{
+					Application.Quit();
+				}
+				detected = true;
+			}
+			if (Input.GetTouch(0).phase != TouchPhase.Ended && Input.GetTouch(0).phase != TouchPhase.Canceled)
+			{
+				return;
+			}
+			if (detected)
+			{
+				detected = false;
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,60 @@
+using System;
+using UnityEngine;
+[Serializable]
+public class SwipeHandle : MonoBehaviour
+{
+	private bool detected;
+
+	private Vector2 offset;
+
+	public GameObject swipe;
+
+	public int ObjType;
+
+	private Animator anim;
+
+	public virtual void Start()
+	{
+		anim = (Animator)GetComponentInParent(typeof(Animator));
+		anim.speed = 0;
+	}
+
+	public virtual void Update()
+	{
+		if (Input.touchCount == 1)
+		{
+			Vector3 vector = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+			Vector2 vector2 = new Vector2(vector.x, vector.y);
+			if (Input.GetTouch(0).phase == TouchPhase.Began && !detected && collider2D == Physics2D.OverlapPoint(vector2))
+			{
+				if (AppController.isMusic)
+				{
+					AppController.ClickSound();
+				}
+				offset = new Vector2(transform.position.x - vector2.x, transform.position.y - vector2.y);
+				detected = true;
+			}
+			if (detected && !(vector2.y >= offset.y))
+			{
+				if (AppController.isMusic && ObjType == 1)
+				{
+					audio.Play();
+				}
+				anim.speed = 1;
+				swipe.SetActive(false);
+			}
+			if (Input.GetTouch(0).phase != TouchPhase.Ended && Input.GetTouch(0).phase != TouchPhase.Canceled)
+			{
+				return;
+			}
+			if (detected)
+			{
+				detected = false;
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -8,7 +8,6 @@ public class FlavorDisplay : MonoBehaviour
 
 	public virtual void Start()
 	{
-		AppController.flavorNumber = 4;
 		for (int i = 0; i < flavors.Length; i++)
 		{
 			flavors[i].SetActive(false);

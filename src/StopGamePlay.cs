@@ -5,7 +5,7 @@ public class StopGamePlay : MonoBehaviour
 {
 	public virtual void Awake()
 	{
-		GameObject gameObject = GameObject.Find("GamePlayM");
+		GameObject gameObject = GameObject.Find("GamePlaySound");
 		if ((bool)gameObject)
 		{
 			GamePlaySound.AudioBegin = false;

@@ -450,6 +450,31 @@ namespace UnityEngine
 			Application.openedURL = null;
 		}
 
+		// A finger at a world point, through Camera.main.
+		public static Touch TouchAt(float x, float y, TouchPhase phase)
+		{
+			Vector3 screen = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f));
+			return new Touch { position = new Vector2(screen.x, screen.y), phase = phase };
+		}
+
+		// One frame with the finger down, one with it lifted.
+		public static void Tap(float x, float y)
+		{
+			Touch began = TouchAt(x, y, TouchPhase.Began), ended = TouchAt(x, y, TouchPhase.Ended);
+			Frame(0.1f, began);
+			Frame(0.1f, ended);
+		}
+
+		// A script as a scene holds it: its fields are set before its Awake.
+		public static T Add<T>(GameObject obj, Action<T> set = null) where T : Component
+		{
+			obj.SetActive(false);
+			T part = (T)obj.AddComponent(typeof(T));
+			set?.Invoke(part);
+			obj.SetActive(true);
+			return part;
+		}
+
 		internal static void AwakePending()
 		{
 			foreach (MonoBehaviour script in Scripts().Where(s => !s.awoken))

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using static UnityEngine.Player;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,7 +13,7 @@ public class GameTests
 
 	public GameTests()
 	{
-		Player.Reset();
+		Reset();
 		Screen.width = 720;
 		Screen.height = 1280;
 		AppController.isMusic = AppController.isSound = true;
@@ -32,35 +33,12 @@ public class GameTests
 		return obj;
 	}
 
-	// Fields are set before Awake, as a scene sets them.
-	private static T Add<T>(GameObject obj, Action<T> set = null) where T : Component
-	{
-		obj.SetActive(false);
-		T part = (T)obj.AddComponent(typeof(T));
-		set?.Invoke(part);
-		obj.SetActive(true);
-		return part;
-	}
-
 	private static T Button<T>(float x, float y, Action<T> set = null) where T : Component
 	{
 		GameObject obj = Obj(typeof(T).Name, x, y);
 		obj.AddComponent(typeof(BoxCollider2D));
 		obj.AddComponent(typeof(SpriteRenderer));
 		return Add(obj, set);
-	}
-
-	private static Touch At(float x, float y, TouchPhase phase)
-	{
-		Vector3 screen = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f));
-		return new Touch { position = new Vector2(screen.x, screen.y), phase = phase };
-	}
-
-	private static void Tap(float x, float y)
-	{
-		Touch began = At(x, y, TouchPhase.Began), ended = At(x, y, TouchPhase.Ended);
-		Player.Frame(0.1f, began);
-		Player.Frame(0.1f, ended);
 	}
 
 	private static Sprite Blank(int size, float alpha)
@@ -78,10 +56,10 @@ public class GameTests
 		Add<Loading>(Obj("Loading", 0, 0));
 		for (int second = 0; second < 7; second++)
 		{
-			Player.Frame(1f);
+			Frame(1f);
 			Assert.Equal(0, Application.loadedLevel);
 		}
-		Player.Frame(1f);
+		Frame(1f);
 		Assert.Equal(1, Application.loadedLevel);
 	}
 
@@ -90,7 +68,7 @@ public class GameTests
 	{
 		Screen.width = 1080;
 		Add<bgMultiRes>(Obj("bg", 0, 0));
-		Player.Frame(0.1f);
+		Frame(0.1f);
 		Assert.Equal(0.5625f, Camera.main.aspect);
 	}
 
@@ -124,7 +102,7 @@ public class GameTests
 		Add<MainMenuSound>(Obj("MenuSound", 0, 0));
 		Button<MainMenu>(0, 2, b => b.lvlNumber = 2);
 		Tap(1.5f, 2);
-		Player.Frame(0.1f, At(0, 2, TouchPhase.Began), At(0, 2, TouchPhase.Began));
+		Frame(0.1f, TouchAt(0, 2, TouchPhase.Began), TouchAt(0, 2, TouchPhase.Began));
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.True(MainMenuSound.SoundSource.isPlaying);
 	}
@@ -207,7 +185,7 @@ public class GameTests
 		Application.LoadLevel(3);
 		GameObject[] flavors = Enumerable.Range(0, 5).Select(i => Obj("flavor" + i, 0, 0)).ToArray();
 		Add<FlavorDisplay>(Obj("FlavorDisplay", 0, 0), d => d.flavors = flavors);
-		Player.Frame(0.1f);
+		Frame(0.1f);
 		Assert.Equal(new[] { false, false, true, false, false }, flavors.Select(f => f.activeInHierarchy));
 	}
 
@@ -223,7 +201,7 @@ public class GameTests
 		Application.LoadLevel(4);
 		GameObject[] shapes = { Obj("shape0", 0, 0), Obj("shape1", 0, 0) };
 		Add<SelectedShape>(Obj("SelectedShape", 0, 0), d => d.flavors = shapes);
-		Player.Frame(0.1f);
+		Frame(0.1f);
 		Assert.Equal(new[] { false, true }, shapes.Select(f => f.activeInHierarchy));
 	}
 
@@ -260,17 +238,17 @@ public class GameTests
 		DragStick stick = Button<DragStick>(0, 2, s => { s.ObjectToCollide = mould; s.btnNext = next; s.Stick = inMould; });
 		((SpriteRenderer)stick.GetComponent(typeof(SpriteRenderer))).sprite = Blank(50, 1f);
 		Animator animator = (Animator)stick.gameObject.AddComponent(typeof(Animator));
-		Player.Frame(0.1f, At(0.2f, 2, TouchPhase.Began));
+		Frame(0.1f, TouchAt(0.2f, 2, TouchPhase.Began));
 		Assert.Equal(0f, animator.speed);
-		Player.Frame(0.1f, At(1.2f, 0, TouchPhase.Moved));
+		Frame(0.1f, TouchAt(1.2f, 0, TouchPhase.Moved));
 		Assert.Equal(1f, stick.transform.position.x, 3);
 		Assert.Equal(0f, stick.transform.position.y, 3);
-		Player.Frame(0.1f, At(1.2f, 0, TouchPhase.Ended));
+		Frame(0.1f, TouchAt(1.2f, 0, TouchPhase.Ended));
 		Assert.Equal(2f, stick.transform.position.y);
 		Assert.False(inMould.activeInHierarchy);
 		Assert.Equal(1f, animator.speed);
-		Player.Frame(0.1f, At(0, 2, TouchPhase.Began));
-		Player.Frame(0.1f, At(0, -3, TouchPhase.Ended));
+		Frame(0.1f, TouchAt(0, 2, TouchPhase.Began));
+		Frame(0.1f, TouchAt(0, -3, TouchPhase.Ended));
 		Assert.True(inMould.activeInHierarchy && next.activeInHierarchy);
 		Assert.False(stick.gameObject.activeInHierarchy);
 	}
@@ -293,9 +271,9 @@ public class GameTests
 		SwipeHandle handle = Button<SwipeHandle>(0, 0, s => { s.swipe = hint; s.ObjType = 1; });
 		handle.transform.parent = parent.transform;
 		AudioSource sound = (AudioSource)handle.gameObject.AddComponent(typeof(AudioSource));
-		Player.Frame(0.1f, At(0, 0, TouchPhase.Began));
+		Frame(0.1f, TouchAt(0, 0, TouchPhase.Began));
 		Assert.Equal(0f, animator.speed);
-		Player.Frame(0.1f, At(0, -1, TouchPhase.Moved));
+		Frame(0.1f, TouchAt(0, -1, TouchPhase.Moved));
 		Assert.Equal(1f, animator.speed);
 		Assert.False(hint.activeInHierarchy);
 		Assert.True(sound.isPlaying);
@@ -373,19 +351,19 @@ public class GameTests
 		Button<Exit>(0, 2, b => b.btnType = 1);
 		Tap(0, 2);
 		Assert.True(Application.quit);
-		Player.Reset();
+		Reset();
 		GameObject exit = Obj("MobileExit", 0, 0);
 		exit.AddComponent(typeof(MobileExit));
 		Input.keysDown.Add(KeyCode.Escape);
-		Player.Frame(0.5f);
-		Player.Frame(0.5f);
-		Player.Frame(0.5f);
+		Frame(0.5f);
+		Frame(0.5f);
+		Frame(0.5f);
 		Input.keysDown.Add(KeyCode.Escape);
-		Player.Frame(0.5f);
+		Frame(0.5f);
 		Assert.False(Application.quit);
 		Application.LoadLevel(2);
 		Input.keysDown.Add(KeyCode.Escape);
-		Player.Frame(0.5f);
+		Frame(0.5f);
 		Assert.True(Application.quit);
 		Assert.True(exit);
 	}

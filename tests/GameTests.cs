@@ -48,6 +48,15 @@ public class GameTests
 		return Sprite.Create(texture, new Rect(0f, 0f, size, size), new Vector2(0.5f, 0.5f), 100f);
 	}
 
+	// A menu toggle at (0, 2) showing on, with off as its changeSprite.
+	private static SpriteRenderer Toggle(int btnType, Sprite on, Sprite off)
+	{
+		MainMenu button = Button<MainMenu>(0, 2, b => { b.btnType = btnType; b.changeSprite = off; });
+		SpriteRenderer shown = (SpriteRenderer)button.GetComponent(typeof(SpriteRenderer));
+		shown.sprite = on;
+		return shown;
+	}
+
 	private bool Clicked() => app.GetComponent(typeof(AudioSource)) is AudioSource click && click.isPlaying;
 
 	[Fact]
@@ -112,9 +121,7 @@ public class GameTests
 	{
 		Add<MainMenuSound>(Obj("MenuSound", 0, 0));
 		Sprite on = Blank(1, 1f), off = Blank(1, 0f);
-		MainMenu button = Button<MainMenu>(0, 2, b => { b.btnType = 1; b.changeSprite = off; });
-		SpriteRenderer shown = (SpriteRenderer)button.GetComponent(typeof(SpriteRenderer));
-		shown.sprite = on;
+		SpriteRenderer shown = Toggle(1, on, off);
 		Tap(0, 2);
 		Assert.Same(off, shown.sprite);
 		Assert.False(AppController.isSound || MainMenuSound.SoundSource.isPlaying);
@@ -127,9 +134,7 @@ public class GameTests
 	public void MusicButtonTogglesTheClickSound()
 	{
 		Sprite on = Blank(1, 1f), off = Blank(1, 0f);
-		MainMenu button = Button<MainMenu>(0, 2, b => { b.btnType = 2; b.changeSprite = off; });
-		SpriteRenderer shown = (SpriteRenderer)button.GetComponent(typeof(SpriteRenderer));
-		shown.sprite = on;
+		SpriteRenderer shown = Toggle(2, on, off);
 		Tap(0, 2);
 		Assert.Same(off, shown.sprite);
 		Assert.False(AppController.isMusic);

@@ -34,7 +34,7 @@ public class SwipeHandle : MonoBehaviour
 				offset = new Vector2(transform.position.x - vector2.x, transform.position.y - vector2.y);
 				detected = true;
 			}
-			if (detected && !(vector2.y >= offset.y))
+			if (detected && !(vector2.y >= transform.position.y - offset.y))
 			{
 				if (AppController.isMusic && ObjType == 1)
 				{
@@ -42,6 +42,7 @@ public class SwipeHandle : MonoBehaviour
 				}
 				anim.speed = 1;
 				swipe.SetActive(false);
+				detected = false;
 			}
 			if (Input.GetTouch(0).phase != TouchPhase.Ended && Input.GetTouch(0).phase != TouchPhase.Canceled)
 			{

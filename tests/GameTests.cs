@@ -273,15 +273,18 @@ public class GameTests
 	{
 		GameObject hint = Obj("swipe", 0, 3), parent = Obj("blender", 0, 0);
 		Animator animator = (Animator)parent.AddComponent(typeof(Animator));
-		SwipeHandle handle = Button<SwipeHandle>(0, 0, s => { s.swipe = hint; s.ObjType = 1; });
+		SwipeHandle handle = Button<SwipeHandle>(0, -3, s => { s.swipe = hint; s.ObjType = 1; });
 		handle.transform.parent = parent.transform;
 		AudioSource sound = (AudioSource)handle.gameObject.AddComponent(typeof(AudioSource));
-		Frame(0.1f, TouchAt(0, 0, TouchPhase.Began));
+		Frame(0.1f, TouchAt(0, -3, TouchPhase.Began));
 		Assert.Equal(0f, animator.speed);
-		Frame(0.1f, TouchAt(0, -1, TouchPhase.Moved));
+		Frame(0.1f, TouchAt(0, -4, TouchPhase.Moved));
 		Assert.Equal(1f, animator.speed);
 		Assert.False(hint.activeInHierarchy);
 		Assert.True(sound.isPlaying);
+		sound.Stop();
+		Frame(0.1f, TouchAt(0, -4.5f, TouchPhase.Moved));
+		Assert.False(sound.isPlaying);
 	}
 
 	[Fact]

@@ -16,8 +16,8 @@ public class BackToMain : MonoBehaviour
 	{
 		if (Input.touchCount == 1)
 		{
-			Vector3 vector = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-			Vector2 mousePos = new Vector2(vector.x, vector.y);
+			Vector3 worldPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+			Vector2 mousePos = new Vector2(worldPoint.x, worldPoint.y);
 			if (Input.GetTouch(0).phase == TouchPhase.Began && !detected)
 			{
 				if (collider2D == Physics2D.OverlapPoint(mousePos))
@@ -28,11 +28,11 @@ public class BackToMain : MonoBehaviour
 						{
 							AppController.ClickSound();
 						}
-						GameObject gameObject = GameObject.Find("GamePlaySound");
-						if ((bool)gameObject)
+						GameObject gamePlaySound = GameObject.Find("GamePlaySound");
+						if ((bool)gamePlaySound)
 						{
 							GamePlaySound.AudioBegin = false;
-							UnityEngine.Object.Destroy(gameObject);
+							UnityEngine.Object.Destroy(gamePlaySound);
 						}
 						AppController.isEating = false;
 						AppController.isCuttingDone = false;

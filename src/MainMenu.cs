@@ -40,8 +40,8 @@ public class MainMenu : MonoBehaviour
 	{
 		if (Input.touchCount == 1)
 		{
-			Vector3 vector = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-			Vector2 mousePos = new Vector2(vector.x, vector.y);
+			Vector3 worldPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+			Vector2 mousePos = new Vector2(worldPoint.x, worldPoint.y);
 			if (Input.GetTouch(0).phase == TouchPhase.Began && !detected)
 			{
 				if (collider2D == Physics2D.OverlapPoint(mousePos))

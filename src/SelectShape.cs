@@ -14,8 +14,8 @@ public class SelectShape : MonoBehaviour
 	{
 		if (Input.touchCount == 1)
 		{
-			Vector3 vector = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-			Vector2 mousePos = new Vector2(vector.x, vector.y);
+			Vector3 worldPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+			Vector2 mousePos = new Vector2(worldPoint.x, worldPoint.y);
 			if (Input.GetTouch(0).phase == TouchPhase.Began && !detected && collider2D == Physics2D.OverlapPoint(mousePos) && !detected)
 			{
 				if (AppController.isMusic)

@@ -13,7 +13,7 @@ public class SpriteMasker : MonoBehaviour
 
 	private Texture2D originalTextureDummy;
 
-	private Texture2D maskedSprite;
+	private Texture2D maskedTexture;
 
 	private Color colorPixel;
 
@@ -35,7 +35,7 @@ public class SpriteMasker : MonoBehaviour
 		originalTextureDummy.SetPixels(pixels);
 		originalTextureDummy.Apply();
 		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = Sprite.Create(originalTextureDummy, originalSprite.rect, new Vector2(0.5f, 0.5f), 100f);
-		maskedSprite = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite.texture;
+		maskedTexture = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite.texture;
 	}
 
 	public virtual void Update()
@@ -44,14 +44,14 @@ public class SpriteMasker : MonoBehaviour
 		{
 			if (Input.touchCount == 1)
 			{
-				Vector3 vector = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-				Vector2 mousePos = new Vector2(vector.x, vector.y);
+				Vector3 worldPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+				Vector2 mousePos = new Vector2(worldPoint.x, worldPoint.y);
 				if (Input.GetTouch(0).phase == TouchPhase.Began && !detected)
 				{
-					Collider2D[] array = Physics2D.OverlapPointAll(mousePos);
-					for (int i = 0; i < array.Length; i++)
+					Collider2D[] hits = Physics2D.OverlapPointAll(mousePos);
+					for (int i = 0; i < hits.Length; i++)
 					{
-						if (array[i] == collider2D)
+						if (hits[i] == collider2D)
 						{
 							Eating(new Vector2(Input.mousePosition.x, Input.mousePosition.y));
 							detected = true;
@@ -74,14 +74,14 @@ public class SpriteMasker : MonoBehaviour
 			}
 			if (Input.GetMouseButtonDown(0) && Application.platform != RuntimePlatform.Android)
 			{
-				Vector3 vector2 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-				Vector2 mousePos2 = new Vector2(vector2.x, vector2.y);
+				Vector3 worldPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				Vector2 mousePos = new Vector2(worldPoint.x, worldPoint.y);
 				if (!detected)
 				{
-					Collider2D[] array2 = Physics2D.OverlapPointAll(mousePos2);
-					for (int j = 0; j < array2.Length; j++)
+					Collider2D[] hits = Physics2D.OverlapPointAll(mousePos);
+					for (int j = 0; j < hits.Length; j++)
 					{
-						if (array2[j] == collider2D)
+						if (hits[j] == collider2D)
 						{
 							Debug.Log(RuntimeServices.op_Addition("I found you", transform.name));
 							Eating(new Vector2(Input.mousePosition.x, Input.mousePosition.y));
@@ -100,24 +100,23 @@ public class SpriteMasker : MonoBehaviour
 
 	public virtual void Eating(Vector2 touchPos)
 	{
-		Vector3 vector = Camera.main.WorldToScreenPoint(transform.position);
-		Vector2 vector2 = new Vector2(vector.x, vector.y);
-		Vector2 vector3 = new Vector2((float)(vector2.x - AppController.getMWidth(maskedSprite.width) / 2.0), (float)(vector2.y - AppController.getMHeight(maskedSprite.height) / 2.0));
-		Vector2 vector4 = new Vector2((float)(touchPos.x - vector3.x), (float)(touchPos.y - vector3.y));
+		Vector3 centre = Camera.main.WorldToScreenPoint(transform.position);
+		Vector2 corner = new Vector2((float)(centre.x - AppController.getMWidth(maskedTexture.width) / 2.0), (float)(centre.y - AppController.getMHeight(maskedTexture.height) / 2.0));
+		Vector2 touchInSprite = new Vector2((float)(touchPos.x - corner.x), (float)(touchPos.y - corner.y));
 		for (int i = 0; i < dummyTexture.width; i++)
 		{
 			for (int j = 0; j < dummyTexture.height; j++)
 			{
-				Vector2 vector5 = new Vector2((float)(AppController.getRWidth(vector4.x) - dummyTexture.width / 2 + i), (float)(AppController.getRWidth(vector4.y) - dummyTexture.height / 2 + j));
-				if (!(dummyTexture.GetPixel(i, j).a > 0f) && !(vector5.x >= (float)maskedSprite.width) && !(vector5.x <= 0f) && !(vector5.y >= (float)maskedSprite.height) && !(vector5.y <= 0f))
+				Vector2 pixel = new Vector2((float)(AppController.getRWidth(touchInSprite.x) - dummyTexture.width / 2 + i), (float)(AppController.getRWidth(touchInSprite.y) - dummyTexture.height / 2 + j));
+				if (!(dummyTexture.GetPixel(i, j).a > 0f) && !(pixel.x >= (float)maskedTexture.width) && !(pixel.x <= 0f) && !(pixel.y >= (float)maskedTexture.height) && !(pixel.y <= 0f))
 				{
-					colorPixel = maskedSprite.GetPixel(Mathf.FloorToInt(vector5.x), Mathf.FloorToInt(vector5.y));
+					colorPixel = maskedTexture.GetPixel(Mathf.FloorToInt(pixel.x), Mathf.FloorToInt(pixel.y));
 					colorPixel.a = 0f;
-					maskedSprite.SetPixel(Mathf.FloorToInt(vector5.x), Mathf.FloorToInt(vector5.y), colorPixel);
+					maskedTexture.SetPixel(Mathf.FloorToInt(pixel.x), Mathf.FloorToInt(pixel.y), colorPixel);
 				}
 			}
 		}
-		maskedSprite.Apply();
+		maskedTexture.Apply();
 	}
 
 	public virtual void Main()

@@ -5,11 +5,11 @@ public class StopGamePlay : MonoBehaviour
 {
 	public virtual void Awake()
 	{
-		GameObject gameObject = GameObject.Find("GamePlaySound");
-		if ((bool)gameObject)
+		GameObject gamePlaySound = GameObject.Find("GamePlaySound");
+		if ((bool)gamePlaySound)
 		{
 			GamePlaySound.AudioBegin = false;
-			UnityEngine.Object.Destroy(gameObject);
+			UnityEngine.Object.Destroy(gamePlaySound);
 		}
 	}
 

@@ -23,18 +23,18 @@ public class SwipeHandle : MonoBehaviour
 	{
 		if (Input.touchCount == 1)
 		{
-			Vector3 vector = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-			Vector2 vector2 = new Vector2(vector.x, vector.y);
-			if (Input.GetTouch(0).phase == TouchPhase.Began && !detected && collider2D == Physics2D.OverlapPoint(vector2))
+			Vector3 worldPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+			Vector2 mousePos = new Vector2(worldPoint.x, worldPoint.y);
+			if (Input.GetTouch(0).phase == TouchPhase.Began && !detected && collider2D == Physics2D.OverlapPoint(mousePos))
 			{
 				if (AppController.isMusic)
 				{
 					AppController.ClickSound();
 				}
-				offset = new Vector2(transform.position.x - vector2.x, transform.position.y - vector2.y);
+				offset = new Vector2(transform.position.x - mousePos.x, transform.position.y - mousePos.y);
 				detected = true;
 			}
-			if (detected && !(vector2.y >= transform.position.y - offset.y))
+			if (detected && !(mousePos.y >= transform.position.y - offset.y))
 			{
 				if (AppController.isMusic && ObjType == 1)
 				{

@@ -29,7 +29,7 @@ public class BackToMain : MonoBehaviour
 							AppController.ClickSound();
 						}
 						GameObject gamePlaySound = GameObject.Find("GamePlaySound");
-						if ((bool)gamePlaySound)
+						if (gamePlaySound)
 						{
 							GamePlaySound.AudioBegin = false;
 							UnityEngine.Object.Destroy(gamePlaySound);

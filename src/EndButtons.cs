@@ -13,7 +13,7 @@ public class EndButtons : MonoBehaviour
 		{
 			Vector3 worldPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 			Vector2 mousePos = new Vector2(worldPoint.x, worldPoint.y);
-			if (Input.GetTouch(0).phase == TouchPhase.Began && !detected && collider2D == Physics2D.OverlapPoint(mousePos) && !detected && !AppController.ScrollerEnable)
+			if (Input.GetTouch(0).phase == TouchPhase.Began && !detected && collider2D == Physics2D.OverlapPoint(mousePos) && !AppController.ScrollerEnable)
 			{
 				if (AppController.isMusic)
 				{

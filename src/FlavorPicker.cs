@@ -16,7 +16,7 @@ public class FlavorPicker : MonoBehaviour
 		{
 			Vector3 worldPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 			Vector2 mousePos = new Vector2(worldPoint.x, worldPoint.y);
-			if (Input.GetTouch(0).phase == TouchPhase.Began && !detected && collider2D == Physics2D.OverlapPoint(mousePos) && !detected)
+			if (Input.GetTouch(0).phase == TouchPhase.Began && !detected && collider2D == Physics2D.OverlapPoint(mousePos))
 			{
 				if (AppController.isMusic)
 				{

@@ -118,8 +118,7 @@ public class MainMenu : MonoBehaviour
 						{
 							AppController.ClickSound();
 						}
-						string text = RuntimeServices.op_Addition("market://details?id=", "com.PrileTro.IcePopMaker");
-						Application.OpenURL(text);
+						Application.OpenURL(RuntimeServices.op_Addition("market://details?id=", "com.PrileTro.IcePopMaker"));
 					}
 					else if (btnType == 4)
 					{

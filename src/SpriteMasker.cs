@@ -101,14 +101,14 @@ public class SpriteMasker : MonoBehaviour
 	public virtual void Eating(Vector2 touchPos)
 	{
 		Vector3 centre = Camera.main.WorldToScreenPoint(transform.position);
-		Vector2 corner = new Vector2((float)(centre.x - AppController.getMWidth(maskedTexture.width) / 2.0), (float)(centre.y - AppController.getMHeight(maskedTexture.height) / 2.0));
-		Vector2 touchInSprite = new Vector2((float)(touchPos.x - corner.x), (float)(touchPos.y - corner.y));
+		Vector2 corner = new Vector2(centre.x - AppController.getMWidth(maskedTexture.width) / 2f, centre.y - AppController.getMHeight(maskedTexture.height) / 2f);
+		Vector2 touchInSprite = new Vector2(touchPos.x - corner.x, touchPos.y - corner.y);
 		for (int i = 0; i < dummyTexture.width; i++)
 		{
 			for (int j = 0; j < dummyTexture.height; j++)
 			{
-				Vector2 pixel = new Vector2((float)(AppController.getRWidth(touchInSprite.x) - dummyTexture.width / 2 + i), (float)(AppController.getRWidth(touchInSprite.y) - dummyTexture.height / 2 + j));
-				if (!(dummyTexture.GetPixel(i, j).a > 0f) && !(pixel.x >= (float)maskedTexture.width) && !(pixel.x <= 0f) && !(pixel.y >= (float)maskedTexture.height) && !(pixel.y <= 0f))
+				Vector2 pixel = new Vector2(AppController.getRWidth(touchInSprite.x) - dummyTexture.width / 2 + i, AppController.getRWidth(touchInSprite.y) - dummyTexture.height / 2 + j);
+				if (!(dummyTexture.GetPixel(i, j).a > 0f) && !(pixel.x >= maskedTexture.width) && !(pixel.x <= 0f) && !(pixel.y >= maskedTexture.height) && !(pixel.y <= 0f))
 				{
 					colorPixel = maskedTexture.GetPixel(Mathf.FloorToInt(pixel.x), Mathf.FloorToInt(pixel.y));
 					colorPixel.a = 0f;

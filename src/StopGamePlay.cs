@@ -6,7 +6,7 @@ public class StopGamePlay : MonoBehaviour
 	public virtual void Awake()
 	{
 		GameObject gamePlaySound = GameObject.Find("GamePlaySound");
-		if ((bool)gamePlaySound)
+		if (gamePlaySound)
 		{
 			GamePlaySound.AudioBegin = false;
 			UnityEngine.Object.Destroy(gamePlaySound);

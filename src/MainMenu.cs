@@ -126,8 +126,7 @@ public class MainMenu : MonoBehaviour
 						{
 							AppController.ClickSound();
 						}
-						string text2 = RuntimeServices.op_Addition("market://details?id=", "com.PrileTro");
-						Application.OpenURL(text2);
+						Application.OpenURL(RuntimeServices.op_Addition("market://details?id=", "com.PrileTro"));
 					}
 				}
 				detected = true;
